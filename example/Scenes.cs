@@ -189,9 +189,10 @@ public static class Scenes
             Piece(prefabs[i % 3].name, 2 + 2 * i);
         for (int i = 0; i < 3; i++)
         {
-            GameObject bin = Make("bin " + prefabs[i].name[0], null, 2 + 2 * i, -4);
+            string type = prefabs[i].name.Substring(0, 1);
+            GameObject bin = Make("bin " + type, null, 2 + 2 * i, -4);
             bin.tag = "bin";
-            bin.AddComponent<BinController>().type = prefabs[i].name.Substring(0, 1);
+            bin.AddComponent<BinController>().type = type;
             bin.AddComponent<BoxCollider2D>();
         }
         ScoreController score = Make("ScoreController").AddComponent<ScoreController>();

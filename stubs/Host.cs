@@ -61,7 +61,7 @@ namespace UnityEngine
             Input.axes = axes;
             Input.keys = keys;
             Wake(objects);
-            foreach (MonoBehaviour script in Scripts(objects))
+            foreach (MonoBehaviour script in Components<MonoBehaviour>(objects))
                 if (!script.started && Live(script))
                 {
                     script.started = true;
@@ -81,7 +81,7 @@ namespace UnityEngine
 
         internal static void Wake(List<GameObject> from)
         {
-            foreach (MonoBehaviour script in Scripts(from))
+            foreach (MonoBehaviour script in Components<MonoBehaviour>(from))
                 if (!script.awoke)
                 {
                     script.awoke = true;
@@ -96,9 +96,9 @@ namespace UnityEngine
                     Call(script, method, args);
         }
 
-        static List<MonoBehaviour> Scripts(List<GameObject> from)
+        static List<T> Components<T>(List<GameObject> from)
         {
-            return from.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
+            return from.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToList();
         }
 
         static bool Live(Behaviour script)
@@ -108,7 +108,7 @@ namespace UnityEngine
 
         static void Each(string method)
         {
-            foreach (MonoBehaviour script in Scripts(objects))
+            foreach (MonoBehaviour script in Components<MonoBehaviour>(objects))
                 if (script.started && Live(script))
                     Call(script, method);
         }
@@ -125,8 +125,7 @@ namespace UnityEngine
         /// </summary>
         static void Triggers()
         {
-            List<BoxCollider2D> boxes = objects.Where(g => g.activeInHierarchy)
-                .SelectMany(g => g.components.OfType<BoxCollider2D>()).Where(b => b.enabled).ToList();
+            List<BoxCollider2D> boxes = Components<BoxCollider2D>(objects).FindAll(b => b.enabled);
             List<(Collider2D, Collider2D)> now = new List<(Collider2D, Collider2D)>();
             for (int i = 0; i < boxes.Count; i++)
                 for (int j = i + 1; j < boxes.Count; j++)
